@@ -1,0 +1,7 @@
+// Stand-in for Unity's Sprite: an image, with no art here.
+namespace UnityEngine
+{
+    public class Sprite : Object
+    {
+    }
+}
