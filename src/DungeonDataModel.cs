@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class DungeonDataModel
+{
+    public int dungeonId;
+    public CharacterModel partner;
+}
