@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.Net;
 using System.Net.Sockets;
 using System.Threading;
+using System.Data;
 using System.Runtime.Serialization.Formatters.Binary;
 
 
