@@ -1,0 +1,7 @@
+using TMPro;
+using UnityEngine;
+
+public class MessageDialogView : MonoBehaviour
+{
+    public TextMeshProUGUI messageText;
+}
