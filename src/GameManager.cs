@@ -57,6 +57,8 @@ public class GameManager : MonoBehaviour
     Thread dateTimeThread;
     DateTime? dateTimeTemp;
     UdpClient udpClient;
+    //NTPサーバー
+    public string ntpServer = "ntp.jst.mfeed.ad.jp";
 
     void Awake()
     {
@@ -988,7 +990,7 @@ public class GameManager : MonoBehaviour
             {
                 byte[] udpDateTime = new byte[48];
                 udpDateTime[0] = 0x0B;
-                udpClient.Send(udpDateTime, udpDateTime.Length, "ntp.jst.mfeed.ad.jp", 123);
+                udpClient.Send(udpDateTime, udpDateTime.Length, ntpServer, 123);
                 IPEndPoint remoteEP = new IPEndPoint(IPAddress.Any, 123);
 
                 byte[] receivedByte = GameManager.Instance.udpClient.Receive(ref remoteEP);
