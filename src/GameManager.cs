@@ -958,6 +958,11 @@ public class GameManager : MonoBehaviour
         if (dateTimeThread != null)
         {
             releaseThread();
+            if (udpClient != null)
+            {
+                udpClient.Close();
+                udpClient = null;
+            }
             OnGetUTCDateTime(null);
             return;
         }
