@@ -516,8 +516,8 @@ public class GameManager : MonoBehaviour
 
         //実績関係
         if( ! IsChina() ){
-            GooglePlayGames.BasicApi.Achievement accieve = GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_MEMBER_COMPLETE"); //モンスター完全コンプリート
-            if(accieve != null && ! accieve.IsUnlocked && nowData.memberDict.Count >= SQLiteManager.Instance.getDataTable("character").Rows.Count ){
+            GooglePlayGames.BasicApi.Achievement achievement = GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_MEMBER_COMPLETE"); //モンスター完全コンプリート
+            if(achievement != null && ! achievement.IsUnlocked && nowData.memberDict.Count >= SQLiteManager.Instance.getDataTable("character").Rows.Count ){
                 GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_MEMBER_COMPLETE", 100.0f, (bool success) => {});
             }
         }
@@ -594,8 +594,8 @@ public class GameManager : MonoBehaviour
 
         //実績関係
         if( ! IsChina() ){
-            GooglePlayGames.BasicApi.Achievement accieve = GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_ITEM_COMPLETE"); //アイテムMax
-            if(accieve != null && ! accieve.IsUnlocked && nowData.itemDict.Count >= SQLiteManager.Instance.getDataTable("item").Rows.Count ){
+            GooglePlayGames.BasicApi.Achievement achievement = GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_ITEM_COMPLETE"); //アイテムMax
+            if(achievement != null && ! achievement.IsUnlocked && nowData.itemDict.Count >= SQLiteManager.Instance.getDataTable("item").Rows.Count ){
                 GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_ITEM_COMPLETE", 100.0f, (bool success) => {});
             }
         }
@@ -689,8 +689,8 @@ public class GameManager : MonoBehaviour
 
         //実績関係
         if( ! IsChina() ){
-            GooglePlayGames.BasicApi.Achievement accieve = GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_MONSTER_COMPLETE"); //モンスター完全コンプリート
-            if(accieve != null && ! accieve.IsUnlocked && nowData.killedMonsterIdDict.Count >= SQLiteManager.Instance.getDataTable("monster").Rows.Count ){
+            GooglePlayGames.BasicApi.Achievement achievement = GooglePlayGames.PlayGamesPlatform.Instance.GetAchievement("ACHIEVEMENT_ID_MONSTER_COMPLETE"); //モンスター完全コンプリート
+            if(achievement != null && ! achievement.IsUnlocked && nowData.killedMonsterIdDict.Count >= SQLiteManager.Instance.getDataTable("monster").Rows.Count ){
                 GooglePlayGames.PlayGamesPlatform.Instance.ReportProgress("ACHIEVEMENT_ID_MONSTER_COMPLETE", 100.0f, (bool success) => {});
             }
         }
