@@ -1000,15 +1000,15 @@ public class GameManager : MonoBehaviour
 
                 byte[] receivedByte = GameManager.Instance.udpClient.Receive(ref remoteEP);
 
-                System.DateTime UnixTimeStamp = new DateTime(1900, 1, 1);
+                System.DateTime ntpEpoch = new DateTime(1900, 1, 1);
 
                 //  秒部分取得 [40] - [43]: Transmit Timestamp (seconds)
                 double secondPart = System.BitConverter.ToUInt32(new byte[] { receivedByte[43], receivedByte[42], receivedByte[41], receivedByte[40] }, 0);
 
                 //  小数部分取得 [44] - [47]: Transmit Timestamp (fraction)
-                double millisecond = System.BitConverter.ToUInt32(new byte[] { receivedByte[47], receivedByte[46], receivedByte[45], receivedByte[44] }, 0);
+                double fractionPart = System.BitConverter.ToUInt32(new byte[] { receivedByte[47], receivedByte[46], receivedByte[45], receivedByte[44] }, 0);
 
-                GameManager.Instance.dateTimeTemp = UnixTimeStamp.AddSeconds(secondPart + millisecond / uint.MaxValue);
+                GameManager.Instance.dateTimeTemp = ntpEpoch.AddSeconds(secondPart + fractionPart / uint.MaxValue);
             }
             catch (System.Exception ex)
             {
